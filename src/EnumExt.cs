@@ -126,13 +126,11 @@ namespace Obravel.Extentions
             {
                 // Unlike ParseToEnum, undefined numbers are rejected here, so a flag combination
                 // given as a number fails unless it is itself a declared member.
-                if (!Enum.IsDefined(typeof(TEnum), intEnum))
+                if (!Enum.TryParse(s, out toEnum) || !Enum.IsDefined(typeof(TEnum), toEnum))
                 {
                     @enum = default(TEnum);
                     return false;
                 }
-
-                toEnum = CastTo<TEnum>.From(intEnum);
             }
             else
             {

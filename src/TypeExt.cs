@@ -14,8 +14,8 @@ namespace Obravel.Extentions
         private static readonly object _innerLockObj = new object();
 
         private static readonly ConcurrentDictionary<Type,
-                                    Dictionary<Type, IList<CachedProperty>>> Cache =
-            new ConcurrentDictionary<Type, Dictionary<Type, IList<CachedProperty>>>();
+                                    ConcurrentDictionary<Type, IList<CachedProperty>>> Cache =
+            new ConcurrentDictionary<Type, ConcurrentDictionary<Type, IList<CachedProperty>>>();
 
         /// <summary>
         /// Получить из кеша или сгенерировать и положить в кеш <see cref="PropertyInfo" /> с аттрибутом <typeparamref name="T" />
@@ -41,9 +41,9 @@ namespace Obravel.Extentions
                         {
                             cachedProperties.Add(prop);
                         }
-                        var tmp = new Dictionary<Type, IList<CachedProperty>>
+                        var tmp = new ConcurrentDictionary<Type, IList<CachedProperty>>
                                   {
-                                      {key, cachedProperties}
+                                      [key] = cachedProperties
                                   };
                         Cache.AddOrUpdate(objType, tmp, (type1, dictionary) => tmp);
                         // The first caller for a type gets the freshly built list; later callers
@@ -53,8 +53,8 @@ namespace Obravel.Extentions
                 }
             }
 
-            // The inner Dictionary is not thread-safe, so it is written only under _innerLockObj;
-            // reads here and below take no lock.
+            // The inner dictionary is written only under _innerLockObj; it is concurrent, so reads
+            // here and below take no lock.
             if (!Cache[objType].ContainsKey(key))
             {
                 lock (_innerLockObj)
@@ -67,9 +67,9 @@ namespace Obravel.Extentions
                         {
                             cachedProperties.Add(prop);
                         }
-                        // Add throws on a duplicate key, so the recheck under the lock must
-                        // precede it.
-                        Cache[objType].Add(key, cachedProperties);
+                        // The recheck under the lock keeps two threads from building the same
+                        // entry.
+                        Cache[objType].TryAdd(key, cachedProperties);
                         return props;
                     }
                 }

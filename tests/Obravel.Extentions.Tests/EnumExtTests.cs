@@ -18,6 +18,12 @@ namespace Obravel.Extentions.Tests
             Blue
         }
 
+        public enum Size : byte
+        {
+            Small,
+            Large
+        }
+
         [Fact]
         public void ElementsGiveValuesAndGenericOneIsACopy()
         {
@@ -53,6 +59,12 @@ namespace Obravel.Extentions.Tests
             Assert.Equal(default(Color), color);
             Assert.False("Purple".TryParseToEnum(out color));
             Assert.False("".TryParseToEnum(out color));
+
+            Size size;
+            Assert.True("1".TryParseToEnum(out size));
+            Assert.Equal(Size.Large, size);
+            Assert.False("2".TryParseToEnum(out size));
+            Assert.False("300".TryParseToEnum(out size));
         }
 
         [Fact]
